@@ -64,6 +64,7 @@ namespace Microsoft.SmallBasic.Library
   {
     internal static Form form;
     internal static Primitive brush = "SlateBlue";
+    internal static Point location;
     internal static Random random = new Random();
     internal static Form Form
     {
@@ -145,7 +146,8 @@ namespace Microsoft.SmallBasic.Library
       }
       set
       {
-        On(() => form.Left = value);
+        location.X = value;
+        On(() => form.Location = location);
       }
     }
     public static Primitive Top
@@ -156,7 +158,8 @@ namespace Microsoft.SmallBasic.Library
       }
       set
       {
-        On(() => form.Top = value);
+        location.Y = value;
+        On(() => form.Location = location);
       }
     }
     public static Primitive CanResize
@@ -165,8 +168,10 @@ namespace Microsoft.SmallBasic.Library
       {
         On(() =>
         {
+          Size size = form.ClientSize;
           form.FormBorderStyle = value ? FormBorderStyle.Sizable : FormBorderStyle.FixedSingle;
           form.MaximizeBox = value;
+          form.ClientSize = size;
         });
       }
     }
