@@ -152,10 +152,6 @@ namespace Microsoft.SmallBasic.Library
     }
     public static Primitive Top
     {
-      get
-      {
-        return On(() => form.Top);
-      }
       set
       {
         location.Y = value;
