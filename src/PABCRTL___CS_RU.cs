@@ -108,8 +108,8 @@ namespace PABCSystem
     }
     public override bool Equals(object o)
     {
-      CharRange r = (CharRange)o;
-      return l == r.l && h == r.h;
+      CharRange r = o as CharRange;
+      return r != null && l == r.l && h == r.h;
     }
     public override int GetHashCode()
     {
