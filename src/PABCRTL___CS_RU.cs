@@ -44,9 +44,7 @@ namespace PABCSystem
     {
       get
       {
-        CharRange self;
-        self = this;
-        return self.GetCount();
+        return GetCount();
       }
     }
     protected internal char LowChar
@@ -280,14 +278,10 @@ namespace DrawUnit
     }
     public void Run()
     {
-      Draw self;
-      self = this;
-      self.GameLoop();
+      GameLoop();
     }
     internal void GameLoop()
     {
-      Draw self;
-      self = this;
       do
       {
         int mx = (int)GraphicsWindow.MouseX;
@@ -308,14 +302,14 @@ namespace DrawUnit
           Shapes.Move(_shapes[aktiv], newx, newy);
           aktivX = mx;
           aktivY = my;
-          self.TestCollision();
+          TestCollision();
         }
         else
         {
           int h = -1;
           for (int i = 0, last = 2; i <= last; i++)
           {
-            if (self.PointInRectangle(_shapes[i], mx, my))
+            if (PointInRectangle(_shapes[i], mx, my))
             {
               h = i;
               GraphicsWindow.Title = "Мышка внутри квадрата #" + (h + 1);
