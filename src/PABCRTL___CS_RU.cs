@@ -95,14 +95,11 @@ namespace PABCSystem
     }
     System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
     {
-      System.Collections.IEnumerator result = this.GetEnumerator();
-      return result;
+      return GetEnumerator();
     }
     public override string ToString()
     {
-      string result = "";
-      result = string.Format("{0}{1},{2}{3}", "(", l, h, ")");
-      return result;
+      return string.Format("({0},{1})", l, h);
     }
     public override bool Equals(object o)
     {
@@ -184,14 +181,12 @@ namespace __RedirectIOMode
     }
     public override string ReadLine()
     {
-      string result = "";
       if (!__RedirectIOMode_implementation______.__RedirectIOMode_implementation______.ReadlnSignalSended)
         __RedirectIOMode_implementation______.__RedirectIOMode_implementation______.SendReadlnRequest();
       string s = base.ReadLine();
       __RedirectIOMode_implementation______.__RedirectIOMode_implementation______.ReadlnSignalSended = false;
       __RedirectIOMode_implementation______.__RedirectIOMode_implementation______.LastReadSymbol = '\n';
-      result = s;
-      return result;
+      return s;
     }
   }
 }
