@@ -223,7 +223,7 @@ namespace DrawUnit
     {
       width = GWWIDTH; height = GWHEIGHT;
       {
-        int count = 3;
+        int count = N_SHAPES;
         string[] names = new string[count];
         for (int k = 0; k < count; k++)
           names[k] = "";
@@ -311,7 +311,7 @@ namespace DrawUnit
               break;
             }
           }
-          if (h < 3 && h != aktiv)
+          if (h < N_SHAPES && h != aktiv)
           {
             for (int i = 0, last = 2; i <= last; i++) LDShapes.ZIndex(_shapes[i], 0);
             aktiv = h;
